@@ -87,7 +87,7 @@ public class XTitleOverlayManager
 	private XSpriteRoundButton m_buttonReset2;
 	private XSpriteRoundButton m_buttonWebsite;
 	
-	private JSpriteButton[] m_buttonWorldList = new JSpriteButton[XGlobal.MAX_WORLDS];
+	private JSpriteButton[] m_buttonWorldList = new JSpriteButton[XGlobal.NUM_WORLDS];
 	
 	private XSpriteButtonText m_buttonTextRanking;
 	private XSpriteButtonText m_buttonTextSettings;
@@ -105,8 +105,8 @@ public class XTitleOverlayManager
 	private JSprite m_spriteTextLeaderboard;
 	private JSprite m_spriteTextLeaderboards;
 	
-	private JSprite[] m_spriteMedalList = new JSprite[XGlobal.MAX_WORLDS];
-	private JSprite[] m_spriteLockList = new JSprite[XGlobal.MAX_WORLDS];
+	private JSprite[] m_spriteMedalList = new JSprite[XGlobal.NUM_WORLDS];
+	private JSprite[] m_spriteLockList = new JSprite[XGlobal.NUM_WORLDS];
 	
 	private XSpriteRoundButton[] m_buttonRankingList = new XSpriteRoundButton[4];
 	private XSpriteButtonText[] m_buttonTextRankingList = new XSpriteButtonText[4];
@@ -260,19 +260,19 @@ public class XTitleOverlayManager
 		m_spriteProgressBar.Destroy();
 		m_spriteProgressBar = null;
 		
-		for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+		for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 		{
 			m_buttonWorldList[i].Destroy();
 			m_buttonWorldList[i] = null;
 		}
 		
-		for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+		for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 		{
 			m_spriteMedalList[i].Destroy();
 			m_spriteMedalList[i] = null;
 		}
 		
-		for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+		for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 		{
 			m_spriteLockList[i].Destroy();
 			m_spriteLockList[i] = null;
@@ -577,8 +577,8 @@ public class XTitleOverlayManager
 		
 		// Each world uses two generic slots: j = 2i for the mission count and k = 2i + 1 for the
 		// high score. With 6 number displays and 8 text displays, this only stays in range while
-		// MAX_WORLDS is 3 or less.
-		for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+		// NUM_WORLDS is 3 or less.
+		for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 		{
 			int j = i * 2 + 0;
 			int k = i * 2 + 1;
@@ -614,7 +614,7 @@ public class XTitleOverlayManager
 		
 		m_buttonBack.Show( false );
 		
-		for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+		for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 		{
 			m_buttonWorldList[i].Show( false );
 			m_spriteMedalList[i].Show( false );
@@ -661,7 +661,7 @@ public class XTitleOverlayManager
 		m_spriteTextSelect.Show( true );
 		m_spriteTextSelect.Update( deltaTime );
 		
-		for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+		for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 		{
 			m_buttonWorldList[i].SetPos( bgOffset );
 			// Buttons are stacked 191 pixels apart, starting at y 184: 184, -7, -198 for worlds 0
@@ -732,7 +732,7 @@ public class XTitleOverlayManager
 			}
 			else
 			{
-				for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+				for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 				{
 					if ( m_buttonWorldList[i].IsClicked() == true )
 					{
@@ -1183,11 +1183,9 @@ public class XTitleOverlayManager
 		for ( int i=0; i<4; i++ )
 		{
 			m_buttonRankingList[i].SetPos( bgOffset );
-			m_buttonRankingList[i].Show( true );
-			m_buttonRankingList[i].Update( deltaTime );
 			
 			// The first button sits alone above the row. The other three form a row at x -200, 0
-			// and 200. These shifts are applied after the button's Update call in this loop.
+			// and 200.
 			if ( i == 0 )
 				m_buttonRankingList[i].ShiftPos( 0.0f, 78.0f );
 			if ( i == 1 )
@@ -1196,6 +1194,9 @@ public class XTitleOverlayManager
 				m_buttonRankingList[i].ShiftPos( 0.0f, -115.0f );
 			if ( i == 3 )
 				m_buttonRankingList[i].ShiftPos( 200.0f, -115.0f );
+			
+			m_buttonRankingList[i].Show( true );
+			m_buttonRankingList[i].Update( deltaTime );
 				
 			m_buttonTextRankingList[i].SetPos( m_buttonRankingList[i].GetPos() );
 			m_buttonTextRankingList[i].Show( true );
@@ -2000,7 +2001,7 @@ public class XTitleOverlayManager
 		m_spriteProgressBar.Create();
 		m_spriteProgressBar.Show( false );
 		
-		for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+		for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 		{
 			m_buttonWorldList[i] = new JSpriteButton( m_titleManager );
 			m_buttonWorldList[i].Create( "SpriteManager_OverlayHUD" );
@@ -2018,7 +2019,7 @@ public class XTitleOverlayManager
 			m_buttonWorldList[i].Show( false );
 		}
 		
-		for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+		for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 		{
 			m_spriteMedalList[i] = new JSprite( m_titleManager );
 			m_spriteMedalList[i].Create( "SpriteManager_OverlayHUD" );
@@ -2029,7 +2030,7 @@ public class XTitleOverlayManager
 			m_spriteMedalList[i].Show( false );
 		}
 		
-		for ( int i=0; i<XGlobal.MAX_WORLDS; i++ )
+		for ( int i=0; i<XGlobal.NUM_WORLDS; i++ )
 		{
 			m_spriteLockList[i] = new JSprite( m_titleManager );
 			m_spriteLockList[i].Create( "SpriteManager_OverlayHUD" );
