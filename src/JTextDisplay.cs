@@ -58,7 +58,6 @@ public class JTextDisplay : JSprite
 	}
 
 	public void SetText( string text ) { m_text = text; }
-	public string GetText() { return m_text; }
 	public void SetMaxTextLength( int maxTextLength ) { m_maxTextLength = maxTextLength; }
 	public void SetSpacing( float spacing ) { m_spacing = spacing; }
 	public void SetAlign( ALIGN align ) { m_align = align; }

@@ -10,7 +10,7 @@ public class TitleTests
 
 	static string GenericText( Player player, int index )
 	{
-		return Support.Field<JTextDisplay[]>( Support.Overlay( player ), "m_textDispGeneric" )[index].GetText();
+		return Support.Field<string>( Support.Field<JTextDisplay[]>( Support.Overlay( player ), "m_textDispGeneric" )[index], "m_text" );
 	}
 
 	[Fact]
@@ -120,12 +120,12 @@ public class TitleTests
 		string[] expected = { "PETTY OFFICER", "85 SHIPS", "35", "6", "3", "300", "1 / 3" };
 		for( int i = 0; i < expected.Length; i++ )
 		{
-			Assert.Equal( expected[i], values[i].GetText() );
+			Assert.Equal( expected[i], Support.Field<string>( values[i], "m_text" ) );
 		}
 
 		XGlobal.m_rank = (int)XRANK.ADMIRAL_OF_THE_FLEET;
 		Support.Run( player, "tap 80 80", "wait 1", "tap 320 360", "wait 1" );
-		Assert.Equal( "-", values[1].GetText() );
+		Assert.Equal( "-", Support.Field<string>( values[1], "m_text" ) );
 	}
 
 	[Fact]
