@@ -62,8 +62,7 @@ public class JSprite
 	static public void SortDrawingOrder( string layer )
 	{
 		List<JSprite> spriteList = s_layerList[layer];
-		List<JSprite> sorted = new List<JSprite>( spriteList );
-		sorted.Sort( (a, b) => (a.m_drawLayer != b.m_drawLayer) ? a.m_drawLayer.CompareTo( b.m_drawLayer ) : spriteList.IndexOf( a ).CompareTo( spriteList.IndexOf( b ) ) );
+		List<JSprite> sorted = new List<JSprite>( System.Linq.Enumerable.OrderBy( spriteList, sprite => sprite.m_drawLayer ) );
 		spriteList.Clear();
 		spriteList.AddRange( sorted );
 	}
