@@ -1,6 +1,7 @@
 // The host's part that the engine plays in a build: it loads a scene, calls its start class's
 // Start() and then Update() once a frame at 60 frames a second, as an iPhone, with the touch and
-// keys read from the player's commands. It stops when the game calls Application.Quit().
+// keys read from the player's commands; a scene that is left gets OnDestroy() first. It stops when
+// the game calls Application.Quit().
 using System;
 using System.IO;
 using System.Reflection;
@@ -87,6 +88,7 @@ public class Player
 		{
 			string scene = Application.levelToLoad;
 			Application.levelToLoad = null;
+			Call( "OnDestroy" );
 			LoadScene( scene );
 		}
 	}
@@ -170,6 +172,34 @@ public class Player
 			}
 			Console.WriteLine( "bombs:" + bombs );
 			Console.WriteLine( "selected: " + gameManager.HUDManager.GetSelectedBombType() + " ships left: " + gameManager.HUDManager.FindTotalShipCount() );
+		}
+
+		// What the screen shows: each shown text at its screen pixel, then the grid, top row first.
+		Console.WriteLine( "screen:" );
+		foreach( JSprite sprite in JSprite.GetAllSprites() )
+		{
+			JTextDisplay textDisp = sprite as JTextDisplay;
+			if( (textDisp != null) && textDisp.IsShown() && (textDisp.GetDisplayText() != string.Empty) )
+			{
+				Vector2 pos = textDisp.GetDrawPos() + m_manager.ScreenSize * 0.5f;
+				Console.WriteLine( "  " + (int)Math.Round( pos.x ) + " " + (int)Math.Round( pos.y ) + " " + textDisp.GetDisplayText() );
+			}
+		}
+		if( gameManager != null )
+		{
+			Console.WriteLine( "grid:" );
+			XGridManager grid = gameManager.GridManager;
+			for( int y = grid.GridNum.y - 1; y >= 0; y-- )
+			{
+				string row = "  ";
+				for( int x = 0; x < grid.GridNum.x; x++ )
+				{
+					XGridInfo cell = grid.GetGridInfo( x, y );
+					bool bRevealed = (cell.m_shipRef != null) && !cell.m_shipRef.IsHidden();
+					row += cell.Highlighted ? "+" : bRevealed ? XShip.GetShipSize( cell.ShipType ).ToString() : cell.m_spriteFlagRef.IsShown() ? "x" : ".";
+				}
+				Console.WriteLine( row );
+			}
 		}
 	}
 

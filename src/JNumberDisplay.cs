@@ -31,7 +31,7 @@ public class JNumberDisplay : JTextDisplay
 		m_maxNumber -= 1;
 	}
 
-	protected override string GetDisplayText()
+	public override string GetDisplayText()
 	{
 		if( m_bShowText )
 		{

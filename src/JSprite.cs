@@ -67,6 +67,14 @@ public class JSprite
 		spriteList.AddRange( sorted );
 	}
 
+	/// <summary>
+	/// Every sprite that the layers hold, layer by layer in drawing order.
+	/// </summary>
+	static public IEnumerable<JSprite> GetAllSprites()
+	{
+		return System.Linq.Enumerable.SelectMany( s_layerList.Values, spriteList => spriteList );
+	}
+
 	//---------------------------------------------
 	public virtual void Show( bool bShow ) { m_bShown = bShow; }
 	public bool IsShown() { return m_bShown; }

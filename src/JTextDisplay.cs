@@ -64,7 +64,7 @@ public class JTextDisplay : JSprite
 	public void SetWidthScaleOfCharacter( char c, float widthScale ) { m_widthScaleList[c] = widthScale; }
 	public float GetDisplayWidth() { return m_displayWidth; }
 
-	protected virtual string GetDisplayText()
+	public virtual string GetDisplayText()
 	{
 		return m_text;
 	}

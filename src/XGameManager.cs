@@ -92,6 +92,12 @@ public class XGameManager : JManager
 		m_stateTime = 0f;
 	}
 
+	void OnDestroy()
+	{
+		m_hudManager.Destroy();
+		m_gridManager.Destroy();
+	}
+
 	void Update()
 	{
 		float deltaTime = Time.deltaTime;

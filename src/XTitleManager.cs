@@ -35,6 +35,11 @@ public class XTitleManager : JManager
 		}
 	}
 
+	void OnDestroy()
+	{
+		m_overlayManager.Destroy();
+	}
+
 	void Update()
 	{
 		AudioManager.Update( Time.deltaTime );

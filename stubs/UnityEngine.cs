@@ -147,7 +147,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class PlayerPrefs
 	{
-		public static string path = System.IO.Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.LocalApplicationData ), "unity-playerprefs", "PlayerPrefs.txt" );
+		public static string path = System.IO.Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create ), "unity-playerprefs", "PlayerPrefs.txt" );
 
 		static string s_loadedPath = null;
 		static Dictionary<string, int> s_values = new Dictionary<string, int>();

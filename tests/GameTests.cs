@@ -262,11 +262,29 @@ public class GameTests
 	}
 
 	[Fact]
-	public void TheMenuButtonEndsTheGameLost()
+	public void TheGridShowsMissesAndSunkShipsAndTheMenuButtonEndsTheGameLost()
 	{
 		Player player = StartGame( 0 );
-		Support.Run( player, "tap 600 38", "wait 2.1" );
+		XGridInfo water = Cells( player, c => c.ShipType == XSHIP_TYPE.NONE )[0];
+		List<XGridInfo> ship = Cells( player, c => c.m_shipRef == Cells( player, IsShip )[0].m_shipRef );
+		Fire( player, water );
+		ship.ForEach( cell => Fire( player, cell ) );
+
+		// Rows are listed top first, under the line "grid:".
+		string dump = Support.Run( player, "dump" );
+		Assert.DoesNotContain( "MISSIONS", dump );
+		string[] lines = dump.Split( '\n' );
+		int grid = Array.IndexOf( lines, "grid:" );
+		int top = grid + Support.Game( player ).GridManager.GridNum.y;
+		Assert.Equal( 'x', lines[top - water.m_gridPos.y][2 + water.m_gridPos.x] );
+		ship.ForEach( cell => Assert.Equal( (char)('0' + ship.Count), lines[top - cell.m_gridPos.y][2 + cell.m_gridPos.x] ) );
+
+		// Back on the title, none of the game's texts are left on the screen.
+		string title = Support.Run( player, "tap 600 38", "wait 2.1", "dump" );
 		Assert.Equal( "Title", player.Scene );
+		string[] texts = lines[(Array.IndexOf( lines, "screen:" ) + 1)..grid];
+		Assert.NotEmpty( texts );
+		Assert.DoesNotContain( texts, text => title.Contains( text ) );
 		Assert.Equal( 1, XGlobal.m_numGamesPlayed[0] );
 		Assert.Equal( 0, XGlobal.m_numGamesWon[0] );
 		Assert.Equal( 0, XGlobal.m_medalAwarded[0] );

@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// Each test starts as a fresh install: its own PlayerPrefs file, XGlobal to be initialised again,
-/// a new leaderboard and no scores on Game Center.
+/// a new leaderboard, no scores on Game Center and no sprites left by an earlier test's scene.
 /// </summary>
 static class Support
 {
@@ -19,6 +19,7 @@ static class Support
 		XGlobal.DEBUG = false;
 		XGlobal.m_world = 0;
 		typeof( XGlobal ).GetField( "m_leaderboard", BindingFlags.NonPublic | BindingFlags.Static ).SetValue( null, new XLeaderboard() );
+		((System.Collections.IDictionary)typeof( JSprite ).GetField( "s_layerList", BindingFlags.NonPublic | BindingFlags.Static ).GetValue( null )).Clear();
 		GameCenterBinding.bestScores.Clear();
 		GameCenterBinding.signedIn = false;
 		GameCenterBinding.refuseSignIn = false;

@@ -114,18 +114,18 @@ public class TitleTests
 		XGlobal.m_numGamesWon[1] = 2;
 		XGlobal.m_highScore[2] = 300;
 		XGlobal.m_medalAwarded[0] = 1;
-		Support.Run( player, "wait 1", "tap 320 360", "wait 1" );
 
-		JTextDisplay[] values = Support.Field<JTextDisplay[]>( Support.Field<XStatsScreen>( Support.Overlay( player ), "m_screenStats" ), "m_textDispValue" );
+		// Each row on the screen: the label, and the value centred 36 pixels under it.
+		string screen = Support.Run( player, "wait 1", "tap 320 360", "wait 1", "dump" );
+		string[] labels = { "RANK", "NEXT RANK", "SHIPS SUNK", "GAMES PLAYED", "GAMES WON", "TOTAL SCORE", "MEDALS" };
 		string[] expected = { "PETTY OFFICER", "85 SHIPS", "35", "6", "3", "300", "1 / 3" };
 		for( int i = 0; i < expected.Length; i++ )
 		{
-			Assert.Equal( expected[i], Support.Field<string>( values[i], "m_text" ) );
+			Assert.Contains( string.Format( "  320 {0} {1}\n  320 {2} {3}\n", 760 - 80 * i, labels[i], 724 - 80 * i, expected[i] ), screen );
 		}
 
 		XGlobal.m_rank = (int)XRANK.ADMIRAL_OF_THE_FLEET;
-		Support.Run( player, "tap 80 80", "wait 1", "tap 320 360", "wait 1" );
-		Assert.Equal( "-", Support.Field<string>( values[1], "m_text" ) );
+		Assert.Contains( "  320 644 -\n", Support.Run( player, "tap 80 80", "wait 1", "tap 320 360", "wait 1", "dump" ) );
 	}
 
 	[Fact]
