@@ -329,16 +329,25 @@ public class XLeaderboard
 	}
 
 	/// <summary>
-	/// Fires once for each board reported, so the flags are reset and progress is saved as soon as
-	/// the first report succeeds.
+	/// Fires once for each board reported, so only the flag of the reported board is reset, and
+	/// progress is saved. A failed report earlier in the same round keeps the status FAILED.
 	/// </summary>
 	private void reportScoreFinished(string category)
 	{
 		JTools.Log( "reportScoreFinished" );
 		
-		m_statusScore = SCORE_STATUS.REPORTED;
+		if( m_statusScore != SCORE_STATUS.FAILED )
+		{
+			m_statusScore = SCORE_STATUS.REPORTED;
+		}
 		
-		XGlobal.ResetRequireSubmitFlag();
+		for( int level = 0; level < 3; level++ )
+		{
+			if( category == "RANKING_" + (level+1).ToString() )
+			{
+				XGlobal.m_requireSubmit[level] = 0;
+			}
+		}
 		XGlobal.SaveProgress();
 	}
 	/// <summary>
