@@ -179,7 +179,7 @@ public static class XGlobal
 		JTools.Log( "LoadProgress" );
 		
 		bool bError = false;
-		m_bTutorial = PlayerPrefs.GetInt( "Tutorial", (int)1 );
+		m_bTutorial = PlayerPrefs.GetInt( "Tutorial", 1 );
 		m_rank = PlayerPrefs.GetInt( "Rank", (int)XRANK.SEAMAN );
 		// Any stored value outside its valid range sets bError, and then all progress is reset
 		// rather than only the bad field.

@@ -15,6 +15,6 @@ public class XLevelInfo
 
 	public bool IsBossLevel()
 	{
-		return (m_bossType != XBOSS_TYPE.NONE) ? true : false;
+		return (m_bossType != XBOSS_TYPE.NONE);
 	}
 }

@@ -596,7 +596,7 @@ public class XTitleOverlayManager
 			
 			// A world is clickable only when its unlocked entry is non-zero. Disabled buttons are
 			// the ones that get a lock sprite drawn over them in StateUpdate_PlayMenu.
-			m_buttonWorldList[i].SetEnabled( (XGlobal.m_worldUnlocked[i] == 0) == false );
+			m_buttonWorldList[i].SetEnabled( XGlobal.m_worldUnlocked[i] != 0 );
 		}
 		
 		m_spriteFade.SetScaleY( 0.74f );
