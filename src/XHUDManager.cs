@@ -402,13 +402,13 @@ public class XHUDManager
 		m_bHighlightBombIcon = bHighlightBombIcon;
 	}
 
-private Vector2 GetBombIconReferencePos()
-{
-	// Left edge of a row centred on x = 0. With SizeX 80 and 8 icons: 40 - 320 = -280 for the
-	// first icon centre.
-	float posX = XSpriteBombIcon.SizeX * 0.5f - XSpriteBombIcon.SizeX * 0.5f * MAX_BOMB_COUNT;
-	return new Vector2( posX, POSY_BOMBICON );
-}
+	private Vector2 GetBombIconReferencePos()
+	{
+		// Left edge of a row centred on x = 0. With SizeX 80 and 8 icons: 40 - 320 = -280 for the
+		// first icon centre.
+		float posX = XSpriteBombIcon.SizeX * 0.5f - XSpriteBombIcon.SizeX * 0.5f * MAX_BOMB_COUNT;
+		return new Vector2( posX, POSY_BOMBICON );
+	}
 	private void BuildSprites()
 	{
 		for( int i = 0; i < MAX_BOMB_COUNT; i++ )
