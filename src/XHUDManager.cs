@@ -266,8 +266,8 @@ public class XHUDManager
 
 	public void IncreaseBombCount( XBOMB_TYPE bombType, int count )
 	{
-		// Capped at 99 because the count display has only 2 digits.
-		m_bombCount[(int)bombType] = JTools.MinI( m_bombCount[(int)bombType]+count, 99 );
+		// Capped at MAX_BOMBS because the count display has only 2 digits.
+		m_bombCount[(int)bombType] = JTools.MinI( m_bombCount[(int)bombType]+count, XGlobal.MAX_BOMBS );
 	}
 	public void DecreaseBombCount( XBOMB_TYPE bombType )
 	{
@@ -480,7 +480,7 @@ public class XHUDManager
 		
 		m_numDispScore = new JRollNumberDisplay( m_gameManager );
 		m_numDispScore.Create( "SpriteManager_HUDNumber", "0123456789+", new JIntVector2(128,0), new JIntVector2(25,407), new JIntVector2(1,11) );
-		m_numDispScore.SetNumDigits( 6 );
+		m_numDispScore.SetNumDigits( XGlobal.NUM_SCORE_DIGITS );
 		m_numDispScore.SetAlign( JTextDisplay.ALIGN.LEFT );
 		m_numDispScore.SetSpacing( -0.21f );
 		m_numDispScore.SetShowZero( true );
