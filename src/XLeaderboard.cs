@@ -103,24 +103,23 @@ public class XLeaderboard
 					
 					// The flags are copied before any report is sent, so a completion callback
 					// that resets them cannot stop the remaining reports in this loop.
-					int[] requireSubmit = new int[3];
-					for( int level = 0; level < 3; level++ )
+					int[] requireSubmit = new int[XGlobal.NUM_WORLDS];
+					for( int world = 0; world < XGlobal.NUM_WORLDS; world++ )
 					{
-						requireSubmit[level] = XGlobal.m_requireSubmit[level];
+						requireSubmit[world] = XGlobal.m_requireSubmit[world];
 					}
-					for( int level = 0; level < 3; level++ )
+					for( int world = 0; world < XGlobal.NUM_WORLDS; world++ )
 					{
-						if( requireSubmit[level] != 0 )
+						if( requireSubmit[world] != 0 )
 						{
-							// The per-level boards are RANKING_1 to RANKING_3, and the total goes
+							// The per-world boards are RANKING_1 to RANKING_3, and the total goes
 							// to RANKING_0, which is always reported once any submission is
 							// required.
-							string leaderboardID = "RANKING_" + (level+1).ToString();
-							GameCenterBinding.reportScore( XGlobal.m_highScore[level], leaderboardID );
+							string leaderboardID = "RANKING_" + (world+1).ToString();
+							GameCenterBinding.reportScore( XGlobal.m_highScore[world], leaderboardID );
 						}
 					}
-					string scoreID = "RANKING_0";
-					GameCenterBinding.reportScore( XGlobal.TotalHighScore() , scoreID );
+					GameCenterBinding.reportScore( XGlobal.TotalHighScore(), "RANKING_0" );
 				}
 				else
 				{
@@ -341,11 +340,11 @@ public class XLeaderboard
 			m_statusScore = SCORE_STATUS.REPORTED;
 		}
 		
-		for( int level = 0; level < 3; level++ )
+		for( int world = 0; world < XGlobal.NUM_WORLDS; world++ )
 		{
-			if( category == "RANKING_" + (level+1).ToString() )
+			if( category == "RANKING_" + (world+1).ToString() )
 			{
-				XGlobal.m_requireSubmit[level] = 0;
+				XGlobal.m_requireSubmit[world] = 0;
 			}
 		}
 		XGlobal.SaveProgress();
